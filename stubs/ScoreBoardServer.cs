@@ -1,4 +1,4 @@
-// Stand-in for the game's score board server: keeps every score posted to it and answers each post with the board, best first.
+// Stand-in for the game's score board server: keeps every score posted and answers each post with the board, best first.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;

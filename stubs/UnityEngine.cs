@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: what the game's scripts and the start call, and a loop that steps the scene.
+// Stand-in for the Unity engine: the members the game and its start call, and a loop that steps the scene.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -66,6 +66,8 @@ public class JobsTests
         Tras(50, () => !Engine.objects.Contains(zombie.gameObject));
         zombies.ForEach(otro => Disparar(otro, 10));
         Assert.Equal("MiddleMap", SceneManager.loadedScene);
+        NivelZombies();
+        Assert.Equal("bossmap", SceneManager.loadedScene);
     }
 
     [Fact]
