@@ -64,7 +64,7 @@ public static class Example
         return enemigo.AddComponent<T>();
     }
 
-    // Players at x 0, 1, 2; zombies at x 3, 6 ... 30. Each level runs its first step.
+    // Each level runs its first step.
     public static List<ZombieController> NivelZombies()
     {
         Engine.Clear();

@@ -94,7 +94,7 @@ public class ZombieController : MonoBehaviour
             ContaZombies.puntos += 3000;
        }
         
-        if (ZombieHp == 0)
+        if (ZombieHp == 0 && alive)
         {
             
             ContaZombies.contadorValue--;

@@ -84,7 +84,7 @@ public class zombieBossController : MonoBehaviour
 
 
 
-        if (ZombieactualLife <= 0)
+        if (ZombieactualLife <= 0 && alive)
         {
 
             alive = false;

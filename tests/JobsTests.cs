@@ -58,11 +58,11 @@ public class JobsTests
         zombieBossController.ZombieactualLife = 100;
         var zombies = NivelZombies();
         var zombie = zombies[0];
-        Disparar(zombie, 1, "Untagged");
         Disparar(zombie, 9);
         Assert.False(Animado(zombie, "Dead"));
         Disparar(zombie, 1);
-        Assert.True(ContaZombies.contadorValue == 9 && ContaZombies.puntos == 100 && zombie.contador.text == "9 / 10" && Animado(zombie, "Dead"));
+        Disparar(zombie, 1, "Untagged");
+        Assert.True(zombie.ZombieHp == 0 && ContaZombies.contadorValue == 9 && ContaZombies.puntos == 100 && zombie.contador.text == "9 / 10" && Animado(zombie, "Dead"));
         Tras(50, () => !Engine.objects.Contains(zombie.gameObject));
         zombies.ForEach(otro => Disparar(otro, 10));
         Assert.Equal("MiddleMap", SceneManager.loadedScene);
@@ -90,7 +90,7 @@ public class JobsTests
         Console.SetOut(salida);
         ContaZombies.puntos = 0;
         var jefe = Jefe(1);
-        Disparar(jefe, 1);
+        Disparar(jefe, 2);
         Assert.True(ContaZombies.puntos == 3000 && Animado(jefe, "Dead"));
         Tras(50, () => SceneManager.loadedScene == "TheEnd1");
         while (Engine.coroutines.Count > 0)
