@@ -99,9 +99,9 @@ public class zombieBossController : MonoBehaviour
         }
     }
 
-    void OnCollisionEnter2D(Collision2D LifeInfo)
+    void OnCollisionEnter2D(Collision2D col)
     {
-        if (LifeInfo.gameObject.CompareTag("Player") && (CharacterController2D.DamageActive == false))
+        if (col.gameObject.CompareTag("Player") && (CharacterController2D.DamageActive == false))
         {
             alive = false;
             animator.SetBool("Run", false);
