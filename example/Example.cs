@@ -45,7 +45,7 @@ public static class Example
     {
         Engine.Clear();
         var menu = new GameObject("menu").AddComponent<controlador>();
-        menu.EnrtySound = new GameObject("EnrtySound");
+        menu.EnrtySound = new GameObject("EntrySound");
         return menu;
     }
 
