@@ -35,10 +35,10 @@ public class ZombieController : MonoBehaviour
         if (alive)
         {
             Vector3 target = initialPosition;
-            float distance = Vector3.Distance(player1.transform.position, transform.position);
-            float distance1 = Vector3.Distance(player2.transform.position, transform.position);
-            float distance2 = Vector3.Distance(player3.transform.position, transform.position);
-            if (distance < visionRadius || distance1 < visionRadius || distance2 < visionRadius)
+            float distance1 = Vector3.Distance(player1.transform.position, transform.position);
+            float distance2 = Vector3.Distance(player2.transform.position, transform.position);
+            float distance3 = Vector3.Distance(player3.transform.position, transform.position);
+            if (distance1 < visionRadius || distance2 < visionRadius || distance3 < visionRadius)
             {
                 GetComponent<SpriteRenderer>().flipX = true;
                 if (transform.position.x - player1.transform.position.x < 0)
@@ -59,7 +59,7 @@ public class ZombieController : MonoBehaviour
                 animator.SetBool("Run", true);
 
             }
-            else if (distance > visionRadius || distance1 > visionRadius || distance2 > visionRadius)
+            else if (distance1 > visionRadius || distance2 > visionRadius || distance3 > visionRadius)
             {
                 animator.SetBool("Run", false);
             }
